@@ -34,8 +34,8 @@ namespace UploadrXL
 		#region Members
 
 		private const bool		ONLINE				= true;
-		private const string	STR_SHAREDSECRET	= "YOUR_FLICKR_SHARED_SECRET";
-		private const string	STR_FLICKRKEY		= "YOUR_FLICKR_API_KEY";
+		internal const string	STR_SHAREDSECRET	= "YOUR_FLICKR_SHARED_SECRET";
+		internal const string	STR_FLICKRKEY		= "YOUR_FLICKR_API_KEY";
 		private Flickr			f;
 		private string			token				= string.Empty;
 		private Hashtable		photosetsHashtable;
@@ -327,11 +327,11 @@ namespace UploadrXL
 		private void ClearCheckedListBoxes()
 		{
 			_blockCheckEvent = true;
-			foreach(int index in setsCheckedListBox.CheckedIndices)
+			foreach(int index in new ArrayList(setsCheckedListBox.CheckedIndices))
 			{
 				setsCheckedListBox.SetItemCheckState(index,CheckState.Unchecked);
 			}
-			foreach (int index in groupsCheckedListBox.CheckedIndices)
+			foreach (int index in new ArrayList(groupsCheckedListBox.CheckedIndices))
 			{
 				groupsCheckedListBox.SetItemCheckState(index,CheckState.Unchecked);
 			}
@@ -414,7 +414,7 @@ namespace UploadrXL
 		private void addImageToolStripButton_Click(object sender, System.EventArgs e)
 		{
 			// Create the filter
-			string filter = string.Format("{0} (*.jpg;*.jpeg)|*.jpg;*.jpeg|{1} (*.png)|*.png|{2} (*.tif;*.tiff)|*.tif;*.tiff|{3} (*.bmp)|*.bmp|{4} (*.gif)|*.gif|{5}|*.jpg;*.jpeg;*.png;*.tiff;*.bmp;*.gif|{6} (*.*)|*.*", Strings.Extensions_Jpg_Description, Strings.Extensions_Png_Description, Strings.Extensions_Tiff_Description, Strings.Extensions_Bmp_Description, Strings.Extensions_Gif_Description, Strings.Extensions_AllPossible_Description, Strings.Extensions_All_Description);
+			string filter = string.Format("{0} (*.jpg;*.jpeg)|*.jpg;*.jpeg|{1} (*.png)|*.png|{2} (*.tif;*.tiff)|*.tif;*.tiff|{3} (*.bmp)|*.bmp|{4} (*.gif)|*.gif|{5}|*.jpg;*.jpeg;*.png;*.tif;*.tiff;*.bmp;*.gif|{6} (*.*)|*.*", Strings.Extensions_Jpg_Description, Strings.Extensions_Png_Description, Strings.Extensions_Tiff_Description, Strings.Extensions_Bmp_Description, Strings.Extensions_Gif_Description, Strings.Extensions_AllPossible_Description, Strings.Extensions_All_Description);
 			
 			OpenFileDialog dlg			= new OpenFileDialog();
 			dlg.Filter					= filter;
@@ -722,6 +722,7 @@ namespace UploadrXL
 				ArrayList fileInfoArrayList	= new ArrayList();
 				foreach(string filePath in droppedFiles)
 				{
+					if(!tagsHashTable.ContainsKey(filePath)) tagsHashTable.Add(filePath,new string[0]);
 					fileInfoArrayList.Add(new FileInfo(filePath));
 				}
 				PopulateThumbsListView(fileInfoArrayList);
@@ -771,8 +772,9 @@ namespace UploadrXL
 		private void ExecuteImage(string filepath)
 		{
 			// Process.Start with a file path opens it in the program associated with its
-			// extension.
-			System.Diagnostics.Process.Start(filepath);
+			// extension; Mono cannot, so on Unix the desktop's xdg-open is asked to.
+			if(Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + filepath + "\"");
+			else System.Diagnostics.Process.Start(filepath);
 		}
 
 		// Item of group listview was checked
@@ -1391,6 +1393,12 @@ namespace UploadrXL
 
 
 		#region Main
+
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new Form1());
+		}
 
 		#endregion
 
