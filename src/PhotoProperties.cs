@@ -58,7 +58,7 @@ namespace UploadrXL
 			public override bool IsReadOnly { get { return property.ReadOnly; } }
 			public override Type PropertyType { get { return property.Value == null ? typeof(string) : property.Value.GetType(); } }
 
-			// A list of keywords is shown and typed as one line, the keywords parted by commas.
+			// A list of keywords is shown as one line, the keywords parted by commas.
 			public override TypeConverter Converter
 			{
 				get { return property.Value is string[] ? new KeywordsConverter() : base.Converter; }
@@ -82,18 +82,6 @@ namespace UploadrXL
 
 		private class KeywordsConverter : TypeConverter
 		{
-			public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-			{
-				return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-			}
-
-			public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-			{
-				string text = value as string;
-				if (text == null) return base.ConvertFrom(context, culture, value);
-				return text.Split(',').Select(k => k.Trim()).Where(k => k.Length > 0).ToArray();
-			}
-
 			public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 			{
 				string[] keywords = value as string[];

@@ -137,7 +137,8 @@ namespace UploadrXL.Tests
 				Ui.Click(form, "addImageToolStripButton_Click");
 				Ui.Select(form, 0);
 				GridItem tags = Root(form).GridItems["Flickr"].GridItems["Tags"];
-				object[] arguments = { "city, New York", null };
+				// What the grid's string list editor hands back.
+				object[] arguments = { new[] { "city", "New York" }, null };
 				Assert.True((bool)tags.GetType().GetMethod("SetValue").Invoke(tags, arguments));
 				Assert.Equal(new[] { "city", "New York" }, Tags(form)[Rows(form)[0]]);
 			}

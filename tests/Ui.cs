@@ -139,14 +139,16 @@ namespace UploadrXL.Tests
 			};
 		}
 
-		// Picks files in the open file dialog, as typed into its file name box.
+		// Picks files in the open file dialog and presses Open.
 		public static Action<Form> PickFiles(params string[] files)
 		{
 			return dialog =>
 			{
+				// Mono's dialog: its chosen files, and closed as its Open button closes it.
 				FileDialog fileDialog = Get<FileDialog>(dialog, "owner");
-				Get<ComboBox>(fileDialog, "fileNameComboBox").Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
-				Get<Button>(fileDialog, "openSaveButton").PerformClick();
+				typeof(FileDialog).GetField("fileNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fileDialog, files);
+				typeof(FileDialog).GetField("disable_form_closed_event", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fileDialog, true);
+				dialog.DialogResult = DialogResult.OK;
 			};
 		}
 	}
