@@ -27,6 +27,7 @@ namespace UploadrXL.Tests
 				});
 				Ui.Click(form, "addImageToolStripButton_Click");
 				Assert.Equal(6, shown.FilterIndex);
+				Assert.Equal("*.jpg;*.jpeg;*.png;*.tif;*.tiff;*.bmp;*.gif", shown.Filter.Split('|')[11]);
 				Assert.True(shown.Multiselect);
 				Assert.Equal(new[] { files[0], files[1] }, Rows(form));
 
