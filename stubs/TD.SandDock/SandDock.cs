@@ -112,6 +112,7 @@ namespace TD.SandDock
 		}
 	}
 
+	// Places its selected control in its part of the container; without tabs, only that one.
 	public class ControlLayoutSystem : LayoutSystemBase
 	{
 		private DockControl selectedControl;
