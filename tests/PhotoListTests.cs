@@ -103,7 +103,7 @@ namespace UploadrXL.Tests
 				Assert.Equal(new[] { "beach" }, categories[0].GridItems["Tags"].Value);
 				Assert.Equal("TestCam", categories[1].GridItems["Make"].Value);
 				Ui.Tick(form, "setsCheckedListBox", "Holidays");
-				Assert.Equal("72157600000000001", ((UploadItems)Ui.Get<UploadItems>(form, "uploadItems"))[0].PhotoSets.Single().PhotoSetId);
+				Assert.Equal("72157600000000001", Ui.Get<UploadItems>(form, "uploadItems")[0].PhotoSets.Single().PhotoSetId);
 
 				Ui.Select(form, 1);
 				Assert.Empty(sets.CheckedItems);
