@@ -664,7 +664,7 @@ namespace UploadrXL
 		}
 
 		/// <summary>
-		/// Uploads one file, then adds it to every checked set and group and sets its tags. A
+		/// Uploads one file, then adds it to every set and group ticked for it and sets its tags. A
 		/// missing file or a failed upload skips the photo silently; a failed set or group add is
 		/// reported and the remaining ones still run.
 		/// </summary>
@@ -680,30 +680,30 @@ namespace UploadrXL
 			{
 				return;
 			}				
-			// Sets come from the sets box as checked at upload time, mapped to ids by title
-			// through photosetsHashtable.
-			for (int iSetsChecked = 0; iSetsChecked <= setsCheckedListBox.CheckedItems.Count - 1; iSetsChecked++) 
+			// Sets and groups come from the photo's own PhotoSets and PhotoGroups, recorded when
+			// they were ticked with the photo selected.
+			for (int iSetsChecked = 0; iSetsChecked <= uploadItem.PhotoSets.Count - 1; iSetsChecked++) 
 			{
 				try
 				{
-					string strPhotoSetId = this.photosetsHashtable[setsCheckedListBox.CheckedItems[iSetsChecked].ToString()].ToString();
+					string strPhotoSetId = uploadItem.PhotoSets[iSetsChecked].PhotoSetId;
 					f.PhotosetsAddPhoto(photoId,strPhotoSetId);
 				}
 				catch(Exception x)
 				{
-					MessageBox.Show(string.Format("Could not add the image to the set '{0}'\r\nThe reason it failed was: {1}", setsCheckedListBox.CheckedItems[iSetsChecked].ToString(), x.Message));				
+					MessageBox.Show(string.Format("Could not add the image to the set '{0}'\r\nThe reason it failed was: {1}", uploadItem.PhotoSets[iSetsChecked].PhotoSetName, x.Message));				
 				}
 			}
-			for (int iGroupsChecked = 0; iGroupsChecked < groupsCheckedListBox.CheckedItems.Count; iGroupsChecked++) 
+			for (int iGroupsChecked = 0; iGroupsChecked < uploadItem.PhotoGroups.Count; iGroupsChecked++) 
 			{
 				try
 				{
-					string strGroupId = photogroupsHashtable[groupsCheckedListBox.CheckedItems[iGroupsChecked].ToString()].ToString();
+					string strGroupId = uploadItem.PhotoGroups[iGroupsChecked].PhotoGroupId;
 					f.GroupPoolAdd(photoId, strGroupId);
 				}
 				catch(Exception x)
 				{
-					MessageBox.Show(string.Format("Could not add the image to the group '{0}'\r\nThe reason it failed was: {1}", groupsCheckedListBox.CheckedItems[iGroupsChecked].ToString(), x.Message));				
+					MessageBox.Show(string.Format("Could not add the image to the group '{0}'\r\nThe reason it failed was: {1}", uploadItem.PhotoGroups[iGroupsChecked].PhotoGroupName, x.Message));				
 				}
 			}
 			f.PhotosAddTags(photoId, (string [])tagsHashTable[uploadItem.FullName]);
@@ -787,7 +787,8 @@ namespace UploadrXL
 			PhotoGroup photoGroup	 = new PhotoGroup();
 			photoGroup.PhotoGroupId	 = photogroupsHashtable[name].ToString();
 			photoGroup.PhotoGroupName= name;
-			uploadItem.PhotoGroups.Add(photoGroup);
+			if(e.NewValue == CheckState.Checked) uploadItem.PhotoGroups.Add(photoGroup);
+			else uploadItem.PhotoGroups.RemoveAll(g => g.PhotoGroupName == name);
 		}
 
 		// Item of sets listview was checked
@@ -800,7 +801,8 @@ namespace UploadrXL
 			PhotoSet photoSet				 = new PhotoSet();
 			photoSet.PhotoSetId				 = photosetsHashtable[name].ToString();
 			photoSet.PhotoSetName			 = name;
-			uploadItem.PhotoSets.Add(photoSet);
+			if(e.NewValue == CheckState.Checked) uploadItem.PhotoSets.Add(photoSet);
+			else uploadItem.PhotoSets.RemoveAll(s => s.PhotoSetName == name);
 		}
 
 		// check if there is actually a photo selected.

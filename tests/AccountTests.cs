@@ -77,7 +77,7 @@ namespace UploadrXL.Tests
 		}
 
 		[Fact]
-		public void UploadSendsEachSelectedPhotoWithTheTickedSetsAndGroupsAndItsTags()
+		public void UploadSendsEachSelectedPhotoWithItsTickedSetsAndGroupsAndItsTags()
 		{
 			string account = Ui.NewAccount();
 			string[] files = Ui.Files("a.jpg", "b.png");
@@ -86,15 +86,18 @@ namespace UploadrXL.Tests
 				Ui.Answer(Ui.PickFiles(files));
 				Ui.Click(form, "addImageToolStripButton_Click");
 				Ui.Get<UploadrXL.Entities.Tags>(form, "tagsHashTable")[files[0]] = new[] { "beach", "sunset" };
-				Ui.Select(form, 0, 1);
+				Ui.Select(form, 0);
 				Ui.Tick(form, "setsCheckedListBox", "Holidays");
 				Ui.Tick(form, "groupsCheckedListBox", "Landscapes");
+				Ui.Select(form, 1);
+				Ui.Tick(form, "setsCheckedListBox", "Family");
+				Ui.Select(form, 0, 1);
 				Ui.Answer();
 				Ui.Click(form, "uploadToolStripButton_Click");
 				Assert.Empty(Ui.Messages);
 			}
 			Assert.Equal(new[] { "file=a.jpg", "set=72157600000000001", "group=34427469121@N01", "tags=beach,sunset" }, Uploaded(account, 1));
-			Assert.Equal(new[] { "file=b.png", "set=72157600000000001", "group=34427469121@N01", "tags=" }, Uploaded(account, 2));
+			Assert.Equal(new[] { "file=b.png", "set=72157600000000002", "tags=" }, Uploaded(account, 2));
 			Assert.Equal(File.ReadAllBytes(files[0]), File.ReadAllBytes(Path.Combine(account, "photos", "1", "a.jpg")));
 		}
 

@@ -102,8 +102,13 @@ namespace UploadrXL.Tests
 				Assert.Equal(new[] { "Flickr", "Photo" }, categories.Select(c => c.Label));
 				Assert.Equal(new[] { "beach" }, categories[0].GridItems["Tags"].Value);
 				Assert.Equal("TestCam", categories[1].GridItems["Make"].Value);
+				Ui.Tick(form, "setsCheckedListBox", "Family");
 				Ui.Tick(form, "setsCheckedListBox", "Holidays");
+				Ui.Tick(form, "groupsCheckedListBox", "Landscapes");
+				Ui.Tick(form, "setsCheckedListBox", "Family", false);
+				Ui.Tick(form, "groupsCheckedListBox", "Landscapes", false);
 				Assert.Equal("72157600000000001", Ui.Get<UploadItems>(form, "uploadItems")[0].PhotoSets.Single().PhotoSetId);
+				Assert.Empty(Ui.Get<UploadItems>(form, "uploadItems")[0].PhotoGroups);
 
 				Ui.Select(form, 1);
 				Assert.Empty(sets.CheckedItems);

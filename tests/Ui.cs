@@ -80,10 +80,10 @@ namespace UploadrXL.Tests
 			return paths;
 		}
 
-		public static void Tick(Form1 form, string listBox, string item)
+		public static void Tick(Form1 form, string listBox, string item, bool check = true)
 		{
 			CheckedListBox list = Get<CheckedListBox>(form, listBox);
-			list.SetItemChecked(list.Items.IndexOf(item), true);
+			list.SetItemChecked(list.Items.IndexOf(item), check);
 			Application.DoEvents();
 		}
 
