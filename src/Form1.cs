@@ -665,8 +665,8 @@ namespace UploadrXL
 
 		/// <summary>
 		/// Uploads one file, then adds it to every set and group ticked for it and sets its tags. A
-		/// missing file or a failed upload skips the photo silently; a failed set or group add is
-		/// reported and the remaining ones still run.
+		/// missing file skips the photo silently; a failed upload, set or group add is reported and
+		/// the remaining ones still run.
 		/// </summary>
 		private void UploadPhoto(UploadItem uploadItem)
 		{
@@ -676,8 +676,9 @@ namespace UploadrXL
 			{
 				photoId				= f.UploadPicture(uploadItem.FullName);
 			}
-			catch(Exception)
+			catch(Exception x)
 			{
+				MessageBox.Show(string.Format("Could not upload the image '{0}'\r\nThe reason it failed was: {1}", uploadItem.Name, x.Message));
 				return;
 			}				
 			// Sets and groups come from the photo's own PhotoSets and PhotoGroups, recorded when
@@ -838,10 +839,20 @@ namespace UploadrXL
 			Flickr.CacheDisabled = true;
 			Cursor oldCursor = Cursor.Current;
 			ChangeCursor( Cursors.AppStarting );
-			FillPhotoGroupsList();
-			FillPhotoSetsList();
-			ChangeCursor( oldCursor );
-			Flickr.CacheDisabled = false;
+			try
+			{
+				FillPhotoGroupsList();
+				FillPhotoSetsList();
+			}
+			catch(Exception x)
+			{
+				MessageBox.Show(x.Message);
+			}
+			finally
+			{
+				ChangeCursor( oldCursor );
+				Flickr.CacheDisabled = false;
+			}
 		}
 
 		// A property value has been changed from the custom EXIF list.

@@ -46,6 +46,10 @@ namespace UploadrXL.Tests
 				Assert.Equal("UploadrXL", form.Text);
 				Assert.False(Ui.Get<bool>(form, "_authenticated"));
 				Assert.Empty(Ui.Get<CheckedListBox>(form, "setsCheckedListBox").Items);
+				Ui.Answer(Ui.Press(DialogResult.OK));
+				Ui.Click(form, "refreshToolStripMenuItem_Click");
+				Assert.Single(Ui.Messages);
+				Assert.False(FlickrNet.Flickr.CacheDisabled);
 			}
 		}
 
@@ -102,7 +106,7 @@ namespace UploadrXL.Tests
 		}
 
 		[Fact]
-		public void ASetTheServiceRefusesGivesAMessageAndTheRestStillRun()
+		public void WhatTheServiceRefusesGivesAMessageAndTheRestStillRun()
 		{
 			string account = Ui.NewAccount();
 			using (Form1 form = Ui.Open())
@@ -116,6 +120,10 @@ namespace UploadrXL.Tests
 				Ui.Answer(Ui.Press(DialogResult.OK));
 				Ui.Click(form, "uploadToolStripButton_Click");
 				Assert.Equal(new[] { "Could not add the image to the set 'Holidays'\r\nThe reason it failed was: Photoset not found: 72157600000000001" }, Ui.Messages);
+				Environment.SetEnvironmentVariable("FLICKR_ACCOUNT_DIR", Path.Combine(Path.GetTempPath(), "no-such-account"));
+				Ui.Answer(Ui.Press(DialogResult.OK));
+				Ui.Click(form, "uploadToolStripButton_Click");
+				Assert.Equal(new[] { "Could not upload the image 'a.jpg'\r\nThe reason it failed was: Flickr could not be reached" }, Ui.Messages);
 			}
 			Assert.Equal(new[] { "file=a.jpg", "group=34427469121@N01", "tags=" }, Uploaded(account, 1));
 		}
