@@ -280,11 +280,14 @@ namespace UploadrXL
 		// Eventhandler for listview selection change
 		private void thumbsListView_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// A preview and the set and group checks are shown only for a single selection; none
-			// or several clear both.
+			// A preview, the set and group checks and the properties are shown only for a single
+			// selection; none or several clear all three.
 			if(thumbsListView.SelectedItems.Count == 1)
 			{
 				ChangeCursor(Cursors.AppStarting);
+				// ChangeCursor lets pending mouse events run, and a box selection among them can
+				// change the selection again; its own call of this handler has then shown it.
+				if(thumbsListView.SelectedItems.Count != 1) { ChangeCursor(Cursors.Default); return; }
 				int index					= thumbsListView.SelectedItems[0].Index;
 				UploadItem uploadItem		= (UploadItem)uploadItems[index];
 				// Clearing first matters because SetCheckedListBoxes only adds checks, so the
@@ -300,6 +303,7 @@ namespace UploadrXL
 			{
 				ClearPictureBox();
 				ClearCheckedListBoxes();
+				photoPropertyGrid.SelectedObject = null;
 			}
 		}
 
@@ -594,8 +598,8 @@ namespace UploadrXL
 		private bool StartNewList()
 		{
 			// Cancel aborts the add. Yes clears the tags, list rows, upload items and thumbnails
-			// together to keep their indexes aligned; No keeps the current list and the new files
-			// are appended.
+			// together to keep their indexes aligned, and the properties of a photo no longer
+			// listed; No keeps the current list and the new files are appended.
 			DialogResult result = MessageBox.Show(this,Strings.MessageBox_StartNewList_Text, Strings.MessageBox_StartNewList_Title, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 			if(result == DialogResult.Cancel)
 			{
@@ -607,6 +611,7 @@ namespace UploadrXL
 				thumbsListView.Items.Clear();
 				uploadItems.Clear();
 				uploadItems.ThumbsImageList.Images.Clear();
+				photoPropertyGrid.SelectedObject = null;
 				return true;
 			}
 			return true;

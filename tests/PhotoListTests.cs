@@ -40,9 +40,11 @@ namespace UploadrXL.Tests
 				Ui.Click(form, "addImageToolStripButton_Click");
 				Assert.Equal(files, Rows(form));
 
+				Ui.Select(form, 0);
 				Ui.Answer(Ui.PickFiles(files[1]), Ui.Press(DialogResult.Yes));
 				Ui.Click(form, "addImageToolStripButton_Click");
 				Assert.Equal(new[] { files[1] }, Rows(form));
+				Assert.Null(Ui.Get<PropertyGrid>(form, "photoPropertyGrid").SelectedObject);
 			}
 		}
 
@@ -116,6 +118,13 @@ namespace UploadrXL.Tests
 				Assert.Equal(new object[] { "Holidays" }, sets.CheckedItems.Cast<object>());
 				Ui.Select(form, 0, 1);
 				Assert.Empty(sets.CheckedItems);
+				Assert.Equal(new System.Drawing.Size(64, 48), preview.Image.Size);
+				Assert.Null(Ui.Get<PropertyGrid>(form, "photoPropertyGrid").SelectedObject);
+
+				// A click beside the rows: the list drops one photo, and a box selection that the
+				// handler's pending mouse events make drops the other.
+				form.BeginInvoke((Action)(() => Ui.Select(form)));
+				Ui.Get<ListView>(form, "thumbsListView").Items[0].Selected = false;
 				Assert.Equal(new System.Drawing.Size(64, 48), preview.Image.Size);
 			}
 		}
