@@ -289,7 +289,7 @@ namespace UploadrXL
 				// change the selection again; its own call of this handler has then shown it.
 				if(thumbsListView.SelectedItems.Count != 1) { ChangeCursor(Cursors.Default); return; }
 				int index					= thumbsListView.SelectedItems[0].Index;
-				UploadItem uploadItem		= (UploadItem)uploadItems[index];
+				UploadItem uploadItem		= uploadItems[index];
 				// Clearing first matters because SetCheckedListBoxes only adds checks, so the
 				// boxes then show this photo's sets and groups alone.
 				ClearCheckedListBoxes();
@@ -502,7 +502,7 @@ namespace UploadrXL
 					// the text counts the one in progress. With 3 selected, the second photo gives
 					// Value 1, index 2 and round(2/3*100) = 67 percent.
 					toolStripProgressBar2.Value = index++;
-					decimal progress			= Math.Round(((decimal)index / (decimal)thumbsListView.SelectedItems.Count) * 100,0);
+					decimal progress			= Math.Round(((decimal)index / thumbsListView.SelectedItems.Count) * 100,0);
 					toolStripStatusLabel1.Text  = string.Format(Strings.StatusBar_UploadingImagesProgress_Text,progress, index, thumbsListView.SelectedItems.Count, uploadItems[item.Index].Name);
 					Application.DoEvents();
 					UploadPhoto(uploadItems[item.Index]);
@@ -645,7 +645,7 @@ namespace UploadrXL
 				foreach(FileInfo fileInfo in fileInfoArrayList)
 				{
 					toolStripProgressBar2.Value = index++;
-					decimal progress		    = Math.Round(((decimal)index / (decimal)fileInfoArrayList.Count) * 100,0);
+					decimal progress		    = Math.Round(((decimal)index / fileInfoArrayList.Count) * 100,0);
 					toolStripStatusLabel1.Text  = string.Format(Strings.StatusBar_LoadingImagesProgress_Text,progress,index, fileInfoArrayList.Count, fileInfo.Name);
 					Application.DoEvents();
 					CreateUploadItem(fileInfo);
@@ -770,7 +770,7 @@ namespace UploadrXL
 		private void thumbsListView_DoubleClick(object sender, System.EventArgs e)
 		{
 			int index			 = ((ListView)sender).SelectedItems[0].Index;
-			UploadItem uploadItem = (UploadItem)uploadItems[index];
+			UploadItem uploadItem = uploadItems[index];
 			ExecuteImage(uploadItem.FullName);
 		}
 
@@ -788,7 +788,7 @@ namespace UploadrXL
 		{
 			if(_blockCheckEvent) return;
 			if(!CheckIfUploadItemSelected(e)) return;
-			UploadItem uploadItem	 = (UploadItem)uploadItems[thumbsListView.SelectedItems[0].Index];
+			UploadItem uploadItem	 = uploadItems[thumbsListView.SelectedItems[0].Index];
 			string name				 = groupsCheckedListBox.Items[e.Index].ToString();
 			PhotoGroup photoGroup	 = new PhotoGroup();
 			photoGroup.PhotoGroupId	 = photogroupsHashtable[name].ToString();
@@ -802,7 +802,7 @@ namespace UploadrXL
 		{
 			if(_blockCheckEvent) return;
 			if(!CheckIfUploadItemSelected(e)) return;
-			UploadItem uploadItem			 = (UploadItem)uploadItems[thumbsListView.SelectedItems[0].Index];
+			UploadItem uploadItem			 = uploadItems[thumbsListView.SelectedItems[0].Index];
 			string name						 = setsCheckedListBox.Items[e.Index].ToString();
 			PhotoSet photoSet				 = new PhotoSet();
 			photoSet.PhotoSetId				 = photosetsHashtable[name].ToString();
@@ -831,7 +831,7 @@ namespace UploadrXL
 			if(thumbsListView.SelectedItems.Count == 1)
 			{
 				int index			 = thumbsListView.SelectedItems[0].Index;
-				UploadItem uploadItem = (UploadItem)uploadItems[index];
+				UploadItem uploadItem = uploadItems[index];
 				ExecuteImage(uploadItem.FullName);
 			}
 		}
@@ -864,7 +864,7 @@ namespace UploadrXL
 		private void photoPropertyGrid_PropertyValueChanged(object s, System.Windows.Forms.PropertyValueChangedEventArgs e)
 		{
 			int index = thumbsListView.SelectedItems[0].Index;
-			UploadItem uploadItem		= (UploadItem)uploadItems[index];
+			UploadItem uploadItem		= uploadItems[index];
 			// Only paths already in the tag table are updated; the changed property's new value
 			// replaces that path's tags.
 			if (tagsHashTable.ContainsKey(uploadItem.FullName))
