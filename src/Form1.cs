@@ -111,7 +111,7 @@ namespace UploadrXL
 			photosetsHashtable				= new Hashtable();
 			photogroupsHashtable			= new Hashtable();
 			uploadItems.ThumbsImageList		= new ImageList();
-			uploadItems.ThumbsImageList.ImageSize = new Size(new Point(100, 100));
+			uploadItems.ThumbsImageList.ImageSize = new Size(100, 100);
 			uploadItems.ThumbsImageList.ColorDepth =        ColorDepth.Depth32Bit;
 			ClearPictureBox();
 		}
@@ -120,19 +120,15 @@ namespace UploadrXL
 		private void ClearPictureBox()
 		{
 			photoPictureBox.BackColor	= Color.White;
-			Bitmap b					= new Bitmap(GetType(), "uploadrXL.bmp");
-			photoPictureBox.Image		= b;
+			photoPictureBox.Image		= new Bitmap(GetType(), "uploadrXL.bmp");
 		}
 
 		// Reads the previous form size and position (restores it).
 		private void ReadFormState()
 		{
-			Size formSize			= Settings.Default.WindowSize;
-			Size = formSize;
-			Point formLocation      = Settings.Default.WindowLocation;
-			Location = formLocation;
-			FormWindowState state   = Settings.Default.WindowState;
-			WindowState = state;
+			Size					= Settings.Default.WindowSize;
+			Location				= Settings.Default.WindowLocation;
+			WindowState				= Settings.Default.WindowState;
 			// A window saved while minimized is reopened as normal so it does not start hidden.
 			if(WindowState == FormWindowState.Minimized)
 			{
@@ -436,10 +432,9 @@ namespace UploadrXL
 					ArrayList fileInfoArrayList	= new ArrayList();
 					foreach(string filePath in dlg.FileNames)
 					{
-						string [] empty			= new string[0];
 						// Files picked here are not read for IPTC keywords; they start with no
 						// tags unless the path already has an entry.
-						if(!tagsHashTable.ContainsKey(filePath)) tagsHashTable.Add(filePath,empty);
+						if(!tagsHashTable.ContainsKey(filePath)) tagsHashTable.Add(filePath,new string[0]);
 						fileInfoArrayList.Add(new FileInfo(filePath));
 					}
 					// Add files to list.
@@ -692,8 +687,7 @@ namespace UploadrXL
 			{
 				try
 				{
-					string strPhotoSetId = uploadItem.PhotoSets[iSetsChecked].PhotoSetId;
-					f.PhotosetsAddPhoto(photoId,strPhotoSetId);
+					f.PhotosetsAddPhoto(photoId,uploadItem.PhotoSets[iSetsChecked].PhotoSetId);
 				}
 				catch(Exception x)
 				{
@@ -704,8 +698,7 @@ namespace UploadrXL
 			{
 				try
 				{
-					string strGroupId = uploadItem.PhotoGroups[iGroupsChecked].PhotoGroupId;
-					f.GroupPoolAdd(photoId, strGroupId);
+					f.GroupPoolAdd(photoId, uploadItem.PhotoGroups[iGroupsChecked].PhotoGroupId);
 				}
 				catch(Exception x)
 				{
