@@ -36,7 +36,7 @@ namespace UploadrXL
 		private const bool		ONLINE				= true;
 		internal const string	STR_SHAREDSECRET	= "YOUR_FLICKR_SHARED_SECRET";
 		internal const string	STR_FLICKRKEY		= "YOUR_FLICKR_API_KEY";
-		private Flickr			f;
+		private Flickr			flickr;
 		private string			token				= string.Empty;
 		private Hashtable		photosetsHashtable;
 		private Hashtable		photogroupsHashtable;
@@ -252,13 +252,13 @@ namespace UploadrXL
 			{
 				try
 				{
-					f = new Flickr(STR_FLICKRKEY, STR_SHAREDSECRET, token);
-					f.AuthCheckToken(token);
+					flickr = new Flickr(STR_FLICKRKEY, STR_SHAREDSECRET, token);
+					flickr.AuthCheckToken(token);
 					// The flag is set once the token check passes, so it stays true even if
 					// fetching the user name below fails.
 					_authenticated = true;
-					Auth auth      = f.AuthCheckToken(token);
-					Person user    = f.PeopleGetInfo(auth.User.UserId);
+					Auth auth      = flickr.AuthCheckToken(token);
+					Person user    = flickr.PeopleGetInfo(auth.User.UserId);
 					Text           = Strings.AplicationTitle + " - " + user.UserName;
 				}
 				catch (FlickrException x)
@@ -371,31 +371,31 @@ namespace UploadrXL
 						case ".bmp":
 						case ".gif":
 							ArrayList records_list		= new ArrayList();
-							string [] arr				= new string[0];
+							string [] keywords			= new string[0];
 							// Record 2 is the IPTC application record, which holds the keywords;
 							// null means the file has none.
-							IPTCData.IPTCRecord [] arr2 = IPTCData.IPTCMetaData.FromFile(fileInfo.FullName).GetRecords(2, IPTCData.APPRecordType.Keywords);
+							IPTCData.IPTCRecord [] keywordRecords = IPTCData.IPTCMetaData.FromFile(fileInfo.FullName).GetRecords(2, IPTCData.APPRecordType.Keywords);
 
-							if (arr2 != null)
+							if (keywordRecords != null)
 							{
-								foreach (IPTCData.IPTCRecord rec in arr2) 
+								foreach (IPTCData.IPTCRecord rec in keywordRecords) 
 								{
 									records_list.Add(rec.StringValue);
 								}
 
 								// The array is stored before CopyTo fills it; the table holds the
 								// same array, so the stored entry ends up with the keywords.
-								arr								= new string[records_list.Count];
+								keywords							= new string[records_list.Count];
 								// Set the current tags.
-								tagsHashTable[fileInfo.FullName] = arr;
-								records_list.CopyTo(arr);
+								tagsHashTable[fileInfo.FullName] = keywords;
+								records_list.CopyTo(keywords);
 							}
 							// When there are no keywords an empty array is added, unless the path
 							// already has an entry, so every file listed here ends up with one.
 							if (!tagsHashTable.ContainsKey(fileInfo.FullName))
 							{
 								// Add them to the hashtable.
-								tagsHashTable.Add(fileInfo.FullName,arr);
+								tagsHashTable.Add(fileInfo.FullName,keywords);
 							}
 							fileInfoArrayList.Add(fileInfo);
 							break;
@@ -559,7 +559,7 @@ namespace UploadrXL
 			photosetsHashtable.Clear();
 			setsCheckedListBox.Items.Clear();
 			Application.DoEvents();			
-			Photosets sets = f.PhotosetsGetList();
+			Photosets sets = flickr.PhotosetsGetList();
 			if(sets != null && sets.PhotosetCollection != null && sets.PhotosetCollection.Length > 0)
 			{
 				foreach(Photoset set in sets.PhotosetCollection)
@@ -578,7 +578,7 @@ namespace UploadrXL
 			photogroupsHashtable.Clear();
 			groupsCheckedListBox.Items.Clear();
 			Application.DoEvents();
-			PoolGroups groups	= f.GroupPoolGetGroups();
+			PoolGroups groups	= flickr.GroupPoolGetGroups();
 			if(groups != null && groups.GroupsCollection != null && groups.GroupsCollection.Length > 0)
 			{
 				foreach(PoolInfo group in groups.GroupsCollection)
@@ -654,9 +654,9 @@ namespace UploadrXL
 			{
 				// In finally so a load that stops part way still enables the check lists when any
 				// row exists, and hides the progress bar.
-				bool EnableSelections = thumbsListView.Items.Count > 0;
-				setsCheckedListBox.Enabled = EnableSelections;
-				groupsCheckedListBox.Enabled = EnableSelections;
+				bool enableSelections = thumbsListView.Items.Count > 0;
+				setsCheckedListBox.Enabled = enableSelections;
+				groupsCheckedListBox.Enabled = enableSelections;
 				toolStripProgressBar2.Visible = false;
 				toolStripProgressBar2.Value = 0;
 				toolStripStatusLabel1.Text = string.Empty;
@@ -674,7 +674,7 @@ namespace UploadrXL
 			string photoId			= string.Empty;
 			try
 			{
-				photoId				= f.UploadPicture(uploadItem.FullName);
+				photoId				= flickr.UploadPicture(uploadItem.FullName);
 			}
 			catch(Exception x)
 			{
@@ -687,7 +687,7 @@ namespace UploadrXL
 			{
 				try
 				{
-					f.PhotosetsAddPhoto(photoId,uploadItem.PhotoSets[iSetsChecked].PhotoSetId);
+					flickr.PhotosetsAddPhoto(photoId,uploadItem.PhotoSets[iSetsChecked].PhotoSetId);
 				}
 				catch(Exception x)
 				{
@@ -698,14 +698,14 @@ namespace UploadrXL
 			{
 				try
 				{
-					f.GroupPoolAdd(photoId, uploadItem.PhotoGroups[iGroupsChecked].PhotoGroupId);
+					flickr.GroupPoolAdd(photoId, uploadItem.PhotoGroups[iGroupsChecked].PhotoGroupId);
 				}
 				catch(Exception x)
 				{
 					MessageBox.Show(string.Format("Could not add the image to the group '{0}'\r\nThe reason it failed was: {1}", uploadItem.PhotoGroups[iGroupsChecked].PhotoGroupName, x.Message));				
 				}
 			}
-			f.PhotosAddTags(photoId, (string [])tagsHashTable[uploadItem.FullName]);
+			flickr.PhotosAddTags(photoId, (string [])tagsHashTable[uploadItem.FullName]);
 		}
 
 		// Files dropped on the thumbs listview
