@@ -8,8 +8,7 @@ using Xunit;
 
 namespace UploadrXL.Tests
 {
-	// Jobs 2, 3 and 11: signing in, the sets and groups, and the upload, against the stand-in's
-	// account folder.
+	// Signing in, the sets and groups, and the upload, against the stand-in's account folder.
 	public class AccountTests
 	{
 		[Fact]

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace UploadrXL.Tests
 {
-	// Jobs 4 to 10 and 12: the photo list, its previews, properties and ticks.
+	// The photo list, its previews, properties and ticks.
 	public class PhotoListTests
 	{
 		[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace UploadrXL.Tests
 {
-	// Jobs 1, 13 and 14: the window, its languages, Preferences and About.
+	// The window, its languages, Preferences and About.
 	public class WindowTests
 	{
 		[Fact]
